@@ -331,6 +331,17 @@ namespace CobraNet.PASSBridge
 			this.Dispose(true);
 			GC.SuppressFinalize(this);
 		}
+
+		public unsafe Serial open_serial()
+		{
+			Serial result = null;
+			bool flag = this.adapter != null;
+			if (flag)
+			{
+				result = new Serial(Module1.open_serial(this.adapter));
+			}
+			return result;
+		}
 	}
 }
 

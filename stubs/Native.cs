@@ -51,6 +51,30 @@ internal static unsafe class Module1
 		return result;
 	}
 
+	/// <summary>
+	/// Opens the interface of that name; null for a name that is not one of this machine's.
+	/// </summary>
+	public static pa.cn.adapter_t* open_adapter(string name)
+	{
+		pa.cn.adapter_t* result = null;
+		bool flag = Module1.list_adapters().Contains(name);
+		if (flag)
+		{
+			result = (pa.cn.adapter_t*)Marshal.AllocHGlobal(sizeof(pa.cn.adapter_t));
+		}
+		return result;
+	}
+
+	/// <summary>
+	/// A new port starts with a 50 ms transmit delay and every other field 0.
+	/// </summary>
+	public static pa.cn.serial_t* open_serial(pa.cn.adapter_t* adapter)
+	{
+		pa.cn.serial_t* result = (pa.cn.serial_t*)Marshal.AllocHGlobal(sizeof(pa.cn.serial_t));
+		*result = new pa.cn.serial_t { tx_delay = 50 };
+		return result;
+	}
+
 	public static void* acp(pa.cn.serial_t* serial, uint flags)
 	{
 		Marshal.FreeHGlobal((IntPtr)serial);

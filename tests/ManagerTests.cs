@@ -23,6 +23,24 @@ namespace CobraNet.PASSBridge.Tests
 			new Manager().show_console();
 			Assert.Equal(0, Module1.AllocConsole());
 		}
+
+		[Fact]
+		public void open_keeps_one_adapter_a_name()
+		{
+			Manager manager = new Manager();
+			Assert.Same(manager.open("lo"), manager.open("lo"));
+			Assert.Null(manager.open("no such adapter"));
+		}
+
+		[Fact]
+		public void close_releases_every_adapter()
+		{
+			Manager manager = new Manager();
+			Adapter adapter = manager.open("lo");
+			manager.close();
+			Assert.Null(adapter.open_serial());
+			Assert.NotSame(adapter, manager.open("lo"));
+		}
 	}
 
 	public class StringVectorTests
