@@ -18,6 +18,14 @@ namespace CobraNet.PASSBridge.Tests
 			return result;
 		}
 
+		private static int[] read(Serial serial)
+		{
+			int[] result = { serial.baud_rate, serial.tx_delay, serial.tx_buf_size, serial.rx_buf_size,
+				serial.read_interval_timeout, serial.read_total_timeout_multiplier, serial.read_total_timeout_constant,
+				serial.rx_depth, serial.rx_dropped };
+			return result;
+		}
+
 		[Fact]
 		public unsafe void settings_read_back_as_set_and_flush_empties()
 		{
@@ -29,9 +37,7 @@ namespace CobraNet.PASSBridge.Tests
 			serial.read_interval_timeout = 3;
 			serial.read_total_timeout_multiplier = 4;
 			serial.read_total_timeout_constant = 5;
-			Assert.Equal(new[] { 9600, 20, 256, 128, 3, 4, 5, 0, 0 }, new[] { serial.baud_rate, serial.tx_delay,
-				serial.tx_buf_size, serial.rx_buf_size, serial.read_interval_timeout, serial.read_total_timeout_multiplier,
-				serial.read_total_timeout_constant, serial.rx_depth, serial.rx_dropped });
+			Assert.Equal(new[] { 9600, 20, 256, 128, 3, 4, 5, 0, 0 }, read(serial));
 			Assert.Equal(512, native(serial)->tx_buf_size);
 			Assert.Equal(256, native(serial)->rx_buf_size);
 			native(serial)->rx_depth = 7;
@@ -50,9 +56,7 @@ namespace CobraNet.PASSBridge.Tests
 			serial.Dispose();
 			serial.baud_rate = 4800;
 			serial.tx_buf_size = 64;
-			Assert.Equal(new[] { 0, 50, 0, 0, 0, 0, 0, 0, 0 }, new[] { serial.baud_rate, serial.tx_delay,
-				serial.tx_buf_size, serial.rx_buf_size, serial.read_interval_timeout, serial.read_total_timeout_multiplier,
-				serial.read_total_timeout_constant, serial.rx_depth, serial.rx_dropped });
+			Assert.Equal(new[] { 0, 50, 0, 0, 0, 0, 0, 0, 0 }, read(serial));
 			serial.Dispose();
 		}
 	}
