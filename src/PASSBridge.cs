@@ -18,17 +18,7 @@ namespace CobraNet.PASSBridge
 			bool flag = this.serial != null;
 			if (flag)
 			{
-				pa.cn.serial_t* ptr = this.serial;
-				void* value;
-				bool flag2 = ptr != null;
-				if (flag2)
-				{
-					value = Module1.acp(ptr, 1U);
-				}
-				else
-				{
-					value = null;
-				}
+				Module1.acp(this.serial, 1U);
 				// Clearing the pointer makes a second release a no-op, and every property then
 				// falls back to its default instead of touching freed memory.
 				this.serial = null;
