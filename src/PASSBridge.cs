@@ -58,8 +58,8 @@ namespace CobraNet.PASSBridge
 		}
 
 		/// <summary>
-		/// Native release happens only on explicit disposal; with no finalizer shown, an undisposed
-		/// instance keeps its native port.
+		/// Native release happens only on explicit disposal; with no finalizer, an undisposed instance
+		/// keeps its native port.
 		/// </summary>
 		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool bDisposing)
 		{
