@@ -412,21 +412,12 @@ namespace CobraNet.PASSBridge
 		/// </summary>
 		public void close()
 		{
-			Adapter adapter = null;
-			IEnumerator<KeyValuePair<string, Adapter>> enumerator = this.adapterDictionary.GetEnumerator();
-			while (enumerator.MoveNext())
+			foreach (Adapter adapter in this.adapterDictionary.Values)
 			{
-				adapter = enumerator.Current.Value;
 				bool flag = adapter != null;
 				if (flag)
 				{
-					IDisposable disposable = adapter;
-					bool flag2 = disposable != null;
-					if (flag2)
-					{
-						disposable.Dispose();
-					}
-					adapter = null;
+					adapter.Dispose();
 				}
 			}
 			this.adapterDictionary.Clear();
